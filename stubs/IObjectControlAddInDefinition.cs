@@ -1,0 +1,7 @@
+// Stand-in for a NAV client type.
+namespace Microsoft.Dynamics.Framework.UI.Extensibility
+{
+    public interface IObjectControlAddInDefinition
+    {
+    }
+}

@@ -35,9 +35,8 @@ namespace Hooker.AddIn
             BusinessGridView dg = (BusinessGridView)sender;
             // Taken on every key, so the column reported is the one current at the last keystroke.
             currField = dg.CurrentCell.OwningColumn.HeaderText;
-            // An empty buffer marks the start of a new search; the tick clears it, so each search
-            // gets a new timer.
-            if(String.IsNullOrEmpty(searchText))
+            // One timer serves every search; it is made on the first key.
+            if(timer == null)
             {
                 timer = new Timer();
                 timer.Interval = 700;

@@ -75,5 +75,13 @@ namespace Hooker.AddIn.Tests
             Type("a\b", 0);
             Assert.Equal(new[] { "1:Name,ac" }, events);
         }
+
+        [Fact]
+        public void SearchTypedAfterBackspacingToEmptyIsReportedWhole()
+        {
+            addin.Value = 100;
+            Type("a\bxyzw", 300);
+            Assert.Equal(new[] { "1:Name,xyzw" }, events);
+        }
     }
 }

@@ -33,6 +33,8 @@ namespace Hooker.AddIn
         private void b_KeyPress(object sender, KeyPressEventArgs e)
         {
             BusinessGridView dg = (BusinessGridView)sender;
+            if (dg.CurrentCell == null)
+                return;
             // Taken on every key, so the column reported is the one current at the last keystroke.
             currField = dg.CurrentCell.OwningColumn.HeaderText;
             // One timer serves every search; it is made on the first key.

@@ -73,6 +73,8 @@ namespace Hooker.AddIn.Tests
             Type("ab\bc", 100);
             Assert.Equal("Searching in Name for ac", addin.Value);
             Type("a\b", 0);
+            grid.CurrentCell = null;
+            Type("d", 0);
             Assert.Equal(new[] { "1:Name,ac" }, events);
         }
 

@@ -12,7 +12,7 @@ namespace Hooker.AddIn
     {
 
         private TextBox HookingTextBox;
-        private bool hooksIntialized = false;
+        private bool hooksInitialized = false;
         private string searchText;
         private string currField;
         private Timer timer;
@@ -99,10 +99,10 @@ namespace Hooker.AddIn
         public void InitializeHooks()
         {
             // Guards against subscribing the grids twice, which would double every keystroke.
-            if (!hooksIntialized)
+            if (!hooksInitialized)
             {
                 HookAllControls();
-                hooksIntialized = true;
+                hooksInitialized = true;
             }
         }
 

@@ -30,7 +30,7 @@ namespace Hooker.AddIn
             return HookingTextBox;
         }
 
-        private void b_KeyPress(object sender, KeyPressEventArgs e)
+        private void grid_KeyPress(object sender, KeyPressEventArgs e)
         {
             BusinessGridView dg = (BusinessGridView)sender;
             if (dg.CurrentCell == null)
@@ -87,7 +87,7 @@ namespace Hooker.AddIn
             if (ctrl is BusinessGridView)
             {
                 BusinessGridView bv = (BusinessGridView)ctrl;
-                bv.KeyPress += new KeyPressEventHandler(b_KeyPress);
+                bv.KeyPress += new KeyPressEventHandler(grid_KeyPress);
             }
             // Grids can sit inside nested containers, so the whole control tree is walked.
             foreach (Control ctrlChild in ctrl.Controls)

@@ -66,7 +66,7 @@ namespace Hooker.AddIn
             if (!String.IsNullOrEmpty(searchText))
             {
                 // Event 1 carries "column,text"; a backspaced-empty search raises nothing.
-                ControlAddIn.Invoke(1, (currField + "," + searchText));
+                ControlAddIn.Invoke(1, currField + "," + searchText);
             }
             // Resetting here makes the next keystroke begin a fresh search.
             searchText = null;
@@ -86,8 +86,7 @@ namespace Hooker.AddIn
         {
             if (ctrl is BusinessGridView)
             {
-                BusinessGridView bv = (BusinessGridView)ctrl;
-                bv.KeyPress += new KeyPressEventHandler(grid_KeyPress);
+                ctrl.KeyPress += grid_KeyPress;
             }
             // Grids can sit inside nested containers, so the whole control tree is walked.
             foreach (Control ctrlChild in ctrl.Controls)
